@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 /// returns a fixed or timed result so the game can run in the editor.
 /// </summary>
 public class FBHelper {
-	private static float m_pressLikeTm;
+	private static float m_pressLikeTm = float.PositiveInfinity;
 
 	public static void FacebookLogin () {
 		if(Application.platform==RuntimePlatform.IPhonePlayer) {
@@ -57,8 +57,6 @@ public class FBHelper {
 		if(Application.platform==RuntimePlatform.IPhonePlayer) {
 			return iOS_isFacebookLiked();
 		}
-		// Before any press m_pressLikeTm is 0, so this is true once the game has run for 3
-		// seconds.
 		return (Time.time-m_pressLikeTm)>3.0f;
 	}
 	/////////////////////////////////////////

@@ -57,6 +57,7 @@ public class HelperTests {
 		Assert.True(FBHelper.isFacebookLiked());
 
 		Play(RuntimePlatform.OSXEditor, 10);
+		Assert.False(FBHelper.isFacebookLiked());
 		FBHelper.FacebookLike();
 		Time.time = 13;
 		Assert.False(FBHelper.isFacebookLiked());
