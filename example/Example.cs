@@ -33,6 +33,7 @@ public class Example {
 		GCHelper.ReportScore(_args[3], int.Parse(_args[4]), _ok => Console.WriteLine("score reported: " + _ok));
 		GCHelper.ShowLeaderboardUI(_args[3], _ok => Console.WriteLine("signed in for the weekly leaderboard: " + _ok));
 		GCHelper.ShowLeaderboardUI(_ok => Console.WriteLine("signed in for the default leaderboard: " + _ok));
+		Time.time += m_frameStep;
 
 		IAPHelper.Init(item);
 		Wait(() => IAPHelper.IsInited() || IAPHelper.IsTimeOut());

@@ -18,18 +18,26 @@ public class GCHelper {
 		if(m_gc==null) {
 			m_gc = new GameCenterPlatform();
 		}
-		// Authentication runs first and reports through the callback; the leaderboard is then
-		// shown for the weekly scope.
-		m_gc.localUser.Authenticate(_callback);
-		GameCenterPlatform.ShowLeaderboardUI(_category, TimeScope.Week);
+		// Authentication runs first and reports through the callback; once it has succeeded the
+		// leaderboard is shown for the weekly scope.
+		m_gc.localUser.Authenticate(_success => {
+			_callback(_success);
+			if(_success) {
+				GameCenterPlatform.ShowLeaderboardUI(_category, TimeScope.Week);
+			}
+		});
 	}
 	
 	public static void ShowLeaderboardUI (Action<bool> _callback) {
 		if(m_gc==null) {
 			m_gc = new GameCenterPlatform();
 		}
-		m_gc.localUser.Authenticate(_callback);
-		m_gc.ShowLeaderboardUI();
+		m_gc.localUser.Authenticate(_success => {
+			_callback(_success);
+			if(_success) {
+				m_gc.ShowLeaderboardUI();
+			}
+		});
 	}
 	
 	public static void ReportScore (string _category, int _score, Action<bool> _callback) {

@@ -11,7 +11,27 @@ namespace UnityEngine {
 	}
 
 	public class Time {
-		public static float time;
+		static float m_time;
+
+		/// <summary>
+		/// What the engine answers on the next frame.
+		/// </summary>
+		public static Action m_nextFrame;
+
+		/// <summary>
+		/// Moving time on plays a frame: what waits for it runs then.
+		/// </summary>
+		public static float time {
+			get { return m_time; }
+			set {
+				m_time = value;
+				Action frame = m_nextFrame;
+				m_nextFrame = null;
+				if(frame!=null) {
+					frame();
+				}
+			}
+		}
 	}
 }
 
@@ -20,10 +40,10 @@ namespace UnityEngine.SocialPlatforms {
 
 	public class LocalUser {
 		/// <summary>
-		/// Signing in to the Game Center stand-in succeeds at once.
+		/// Signing in to the Game Center stand-in succeeds on the next frame.
 		/// </summary>
 		public void Authenticate (Action<bool> _callback) {
-			_callback(true);
+			Time.m_nextFrame += () => _callback(true);
 		}
 	}
 }

@@ -74,10 +74,12 @@ public class HelperTests {
 	public void LeaderboardAfterSigningIn () {
 		bool signedIn = false;
 		GCHelper.ReportScore("shown board", 7, _ok => {});
-		Assert.Contains("shown board (Week): 7", Printed(() => GCHelper.ShowLeaderboardUI("shown board", _ok => signedIn = _ok)));
+		Assert.Empty(Printed(() => GCHelper.ShowLeaderboardUI("shown board", _ok => signedIn = _ok)));
+		Assert.Contains("shown board (Week): 7", Printed(() => Time.time += 0.1f));
 		Assert.True(signedIn);
 		signedIn = false;
-		Assert.Contains("shown board (AllTime): 7", Printed(() => GCHelper.ShowLeaderboardUI(_ok => signedIn = _ok)));
+		Assert.Empty(Printed(() => GCHelper.ShowLeaderboardUI(_ok => signedIn = _ok)));
+		Assert.Contains("shown board (AllTime): 7", Printed(() => Time.time += 0.1f));
 		Assert.True(signedIn);
 	}
 
@@ -86,7 +88,8 @@ public class HelperTests {
 		bool reported = false;
 		GCHelper.ReportScore("scored board", 1200, _ok => reported = _ok);
 		Assert.True(reported);
-		Assert.Contains("scored board (Week): 1200", Printed(() => GCHelper.ShowLeaderboardUI("scored board", _ok => {})));
+		GCHelper.ShowLeaderboardUI("scored board", _ok => {});
+		Assert.Contains("scored board (Week): 1200", Printed(() => Time.time += 0.1f));
 	}
 
 	[Fact]
