@@ -31,7 +31,7 @@ public class FBHelper {
 	public static string FacebookGetName () {
 		if(Application.platform==RuntimePlatform.IPhonePlayer) {
 			// The native side owns the returned string; it is copied into a managed string here.
-			return System.Runtime.InteropServices.Marshal.PtrToStringAnsi(iOS_FacebookGetName());
+			return Marshal.PtrToStringAnsi(iOS_FacebookGetName());
 		}
 		return "tester";
 	}
